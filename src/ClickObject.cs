@@ -1,9 +1,6 @@
 using UnityEngine;
-using DG.Tweening;
-using DG.Tweening.Core;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 
 public class ClickObject : ADListener
 {
