@@ -15,6 +15,7 @@ public class ExampleAd : ADListener
     /// </summary>
     public void ShowBanner()
     {
+        MarReceive.GetInstance().ShowBanner("0");
     }
 
     /// <summary>

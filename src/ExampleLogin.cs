@@ -36,4 +36,9 @@ public class ExampleLogin : LoginListener
         Invoke("StartGame", 1f);
         MarReceive.GetInstance().isLogin = true;
     }
+
+    void StartGame()
+    {
+        SceneManager.LoadScene("Game");
+    }
 }

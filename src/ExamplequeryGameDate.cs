@@ -16,6 +16,6 @@ public class ExamplequeryGameDate : QueryGameDataListener
 
     public override void onResourceResult(string msg)
     {
-
+        Debug.Log(msg);
     }
 }

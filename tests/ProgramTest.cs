@@ -26,6 +26,9 @@ public abstract class ProgramTest : IDisposable
         return log.ToString().Substring(start);
     }
 
+    /// <summary>All that the program has printed.</summary>
+    protected string Output => log.ToString();
+
     protected static T Find<T>(string name) where T : Component => GameObject.Find(name)?.GetComponent<T>();
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
@@ -33,6 +36,6 @@ public abstract class ProgramTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        Assert.DoesNotContain("Error:", log.ToString());
+        Assert.DoesNotContain("Error:", Output);
     }
 }

@@ -59,7 +59,7 @@ namespace com.unity3d.player
                     Answer(8, Fetch(msg));
                     break;
                 default:
-                    Debug.Log("SDK " + shown[type] + " " + msg);
+                    Debug.Log(("SDK " + shown[type] + " " + msg).TrimEnd());
                     break;
             }
         }
