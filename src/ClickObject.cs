@@ -90,6 +90,12 @@ public class ClickObject : ADListener
         }
     }
 
+    //定时刷新激励视频状态
+    private void SucceedClockAds()
+    {
+        IsVideo();
+    }
+
     private void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
