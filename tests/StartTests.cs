@@ -9,7 +9,7 @@ public class StartTests : ProgramTest
     }
 
     [Fact]
-    public void GameRunsAndShowsItsObjects()
+    public void GameRunsAndShowsItsObjectsAndTheFpsLabel()
     {
         var shown = Run("scene Game", "click TouchPanel", "wait 2", "show");
 
