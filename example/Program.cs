@@ -58,14 +58,16 @@ public static class Program
                     return;
                 case "hit":
                     var velocity = new Vector3(0, 0, float.Parse(words[3]));
-                    Find(words[1]).SendMessage("OnCollisionEnter", new Collision(Find(words[2]), velocity));
-                    Find(words[2]).SendMessage("OnCollisionEnter", new Collision(Find(words[1]), velocity));
+                    var (hit, hitter) = (Find(words[1]), Find(words[2]));
+                    hit.SendMessage("OnCollisionEnter", new Collision(hitter, velocity));
+                    hitter.SendMessage("OnCollisionEnter", new Collision(hit, velocity));
                     break;
                 case "enter":
                 case "leave":
                     var message = words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
-                    Find(words[1]).SendMessage(message, Collider(words[2]));
-                    Find(words[2]).SendMessage(message, Collider(words[1]));
+                    var (trigger, other) = (Collider(words[1]), Collider(words[2]));
+                    trigger.gameObject.SendMessage(message, other);
+                    other.gameObject.SendMessage(message, trigger);
                     break;
                 case "move":
                     Find(words[1]).transform.localPosition =
@@ -100,8 +102,11 @@ public static class Program
     private static T Get<T>(string name) where T : Component =>
         Find(name).GetComponent<T>() ?? throw new ArgumentException(name + " has no " + typeof(T).Name);
 
-    private static Collider Collider(string name) =>
-        Find(name).GetComponent<Collider>() ?? Find(name).AddComponent<Collider>();
+    private static Collider Collider(string name)
+    {
+        var found = Find(name);
+        return found.GetComponent<Collider>() ?? found.AddComponent<Collider>();
+    }
 
     /// <summary>The active objects, indented under their parents, with their texts, then the last GUI labels.</summary>
     private static void Show()
