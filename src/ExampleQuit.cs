@@ -9,7 +9,7 @@ public class ExampleQuit : MonoBehaviour
     {
         Quitbtn.onClick.AddListener(delegate ()
         {
-            if (!MarReceive.GetInstance().isSupportExit())
+            if (MarReceive.GetInstance().isSupportExit())
             {
                 MarReceive.GetInstance().Exit();
             }

@@ -74,8 +74,12 @@ public class SdkTests : ProgramTest
     }
 
     [Fact]
-    public void QuitEndsTheProgram()
+    public void QuitEndsTheProgramThroughTheSdksExitOnlyWhereItHasOne()
     {
+        Assert.DoesNotContain("Application.Quit", Run("click Quitbtn"));
+        Assert.False(Engine.quit);
+
+        UnityPlayer.currentActivity.supportsExit = true;
         Assert.Contains("Application.Quit", Run("click Quitbtn"));
         Assert.True(Engine.quit);
     }
