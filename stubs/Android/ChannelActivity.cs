@@ -17,7 +17,7 @@ namespace com.unity3d.player
         public bool adsReady = true;
         /// <summary>Billing answers unpaid; only a test's own call sets this.</summary>
         public bool paid;
-        /// <summary>The SDK has no exit dialog of its own; only a test's own call sets this.</summary>
+        /// <summary>Whether the SDK has an exit dialog of its own (not at first); only a test's own call sets this.</summary>
         public bool supportsExit;
         /// <summary>The gift codes that the SDK's server holds, each with its prop's type and number.</summary>
         public readonly Dictionary<string, (string type, int number)> giftCodes = new Dictionary<string, (string, int)>();
