@@ -21,7 +21,7 @@ public class ClickObject : ADListener
     }
     public static AndroidChannelName ChannelName = AndroidChannelName.Test;
 
-    public static bool hasaVedio = false;
+    public static bool hasVideo = false;
 
     private void Awake()
     {
@@ -82,11 +82,11 @@ public class ClickObject : ADListener
     {
         if (MarReceive.GetInstance().getVideoFlag())
         {
-            hasaVedio = true;
+            hasVideo = true;
         }
         else
         {
-            hasaVedio = false;
+            hasVideo = false;
         }
     }
 
@@ -157,7 +157,7 @@ public class ClickObject : ADListener
     /// <summary>
     /// 播放激励视频
     /// </summary>
-    public static void ShowViedo()
+    public static void ShowVideo()
     {
         if (MarReceive.GetInstance().getVideoFlag())
         {

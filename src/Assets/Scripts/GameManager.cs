@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
         VibrationManager.Vibrate(HapticTypes.Failure);
         isRunning = false;
         StartCoroutine(submitStatus('f'));
-        uiManager.gamOverAnimation(onGameOverAnimCompleted);
+        uiManager.gameOverAnimation(onGameOverAnimCompleted);
         levelGenerator.playerController.setActive(false);
         if (collision)
             levelGenerator.playerController.fractureAnimation();
@@ -143,7 +143,7 @@ public class GameManager : MonoBehaviour
 
     private void onGameOverAnimCompleted()
     {
-        if (ClickObject.hasaVedio)
+        if (ClickObject.hasVideo)
         {
             uiManager.openContinuePanel();
         }
@@ -200,7 +200,7 @@ public class GameManager : MonoBehaviour
 
     public void OnContinueButtonClick()
     {
-        ClickObject.ShowViedo();
+        ClickObject.ShowVideo();
         
         if (ClickObject.ChannelName == ClickObject.AndroidChannelName.Oppo ||
             ClickObject.ChannelName == ClickObject.AndroidChannelName.XiaoMi)

@@ -42,7 +42,7 @@ public class UIManager : MonoBehaviour
         handAnimation.SetActive(false);
     }
 
-    public void gamOverAnimation(Action onComplete)
+    public void gameOverAnimation(Action onComplete)
     {
         var levelGenerator = GameManager.instance.levelGenerator;
         fillRate = (float)levelGenerator.bestHeight / levelGenerator.data_column_length;
