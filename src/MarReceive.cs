@@ -10,7 +10,7 @@ public class MarReceive : MonoBehaviour
     private LoginListener loginListener;
     private PayListener payListener;
     private GiftListener giftListener;
-    private QueryGameDataListener QueryGameDataListener;
+    private QueryGameDataListener queryGameDataListener;
 
     public class FromAndroid
     {
@@ -91,9 +91,9 @@ public class MarReceive : MonoBehaviour
         this.giftListener = giftListener;
     }
 
-    public void initQueryGameDataListener(QueryGameDataListener QueryGameDataListener)
+    public void initQueryGameDataListener(QueryGameDataListener queryGameDataListener)
     {
-        this.QueryGameDataListener = QueryGameDataListener;
+        this.queryGameDataListener = queryGameDataListener;
     }
 
     private void Awake()
@@ -138,23 +138,23 @@ public class MarReceive : MonoBehaviour
                 loginListener.LoginFail();
                 break;
             case FromAndroid.PayResult:
-                JsonReader reader5 = new JsonReader(msg);
-                JsonData jd5 = JsonMapper.ToObject(reader5);
-                int code = int.Parse(jd5["payResult"].ToString());
-                string productId = jd5["productId"].ToString();
-                string orderId = jd5["orderId"].ToString();
+                JsonReader payReader = new JsonReader(msg);
+                JsonData payData = JsonMapper.ToObject(payReader);
+                int code = int.Parse(payData["payResult"].ToString());
+                string productId = payData["productId"].ToString();
+                string orderId = payData["orderId"].ToString();
                 payListener.PayResult(code, productId, orderId);
                 break;
             case FromAndroid.onRedeemResult:
-                JsonReader reader6 = new JsonReader(msg);
-                JsonData jd6 = JsonMapper.ToObject(reader6);
-                int propNumber = (int)jd6["propNumber"];
-                string propType = jd6["propType"].ToString();
-                string m= jd6["msg"].ToString();
-                giftListener.onRedeemResult(propNumber, propType, m);
+                JsonReader giftReader = new JsonReader(msg);
+                JsonData giftData = JsonMapper.ToObject(giftReader);
+                int propNumber = (int)giftData["propNumber"];
+                string propType = giftData["propType"].ToString();
+                string giftMsg = giftData["msg"].ToString();
+                giftListener.onRedeemResult(propNumber, propType, giftMsg);
                 break;
             case FromAndroid.onResourceResult:
-                QueryGameDataListener.onResourceResult(msg);
+                queryGameDataListener.onResourceResult(msg);
                 break;
             case FromAndroid.onResult:
                 adListener.RewardVideo(msg);
