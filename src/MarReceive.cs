@@ -257,8 +257,7 @@ public class MarReceive : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool flag = activity.Call<bool>("getBigNativeFlag");
-        return flag;
+        return activity.Call<bool>("getBigNativeFlag");
     }
 
     /// <summary>
@@ -269,8 +268,7 @@ public class MarReceive : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool flag = activity.Call<bool>("getIntersFlag");
-        return flag;
+        return activity.Call<bool>("getIntersFlag");
     }
 
     /// <summary>
@@ -281,8 +279,7 @@ public class MarReceive : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool flag = activity.Call<bool>("getVideoFlag");
-        return flag;
+        return activity.Call<bool>("getVideoFlag");
     }
 
 
@@ -322,8 +319,7 @@ public class MarReceive : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool flag = activity.Call<bool>("isSupportExit");
-        return flag;
+        return activity.Call<bool>("isSupportExit");
     }
 
     /// <summary>
@@ -342,7 +338,6 @@ public class MarReceive : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        string value = activity.Call<string>("reqeustChannelValue");
-        return value;
+        return activity.Call<string>("reqeustChannelValue");
     }
 }
