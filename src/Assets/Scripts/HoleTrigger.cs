@@ -12,7 +12,8 @@ public class HoleTrigger : MonoBehaviour
         {
             collision.gameObject.GetComponentInParent<TouchController>().inHole = true;
             collision.gameObject.GetComponent<Rigidbody>().mass = 1;
-            collision.gameObject.SetLayer("HolePlayer");}
+            collision.gameObject.SetLayer("HolePlayer");
+        }
     }
 
     private void OnTriggerExit(Collider collision)
@@ -26,7 +27,7 @@ public class HoleTrigger : MonoBehaviour
             if (collision.transform.localPosition.z > .8f)
             {
                 LevelGenerator.gameOverLine = transform.parent.name.ToInt(
-                    "Collided enemy name: " + transform.parent.name)                    + 1;
+                    "Collided enemy name: " + transform.parent.name) + 1;
                 if (GameManager.instance.levelGenerator.bestHeight <
                     GameManager.instance.levelGenerator.data_column_length - LevelGenerator.gameOverLine)
                     GameManager.instance.levelGenerator.bestHeight =
